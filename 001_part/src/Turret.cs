@@ -113,6 +113,7 @@ public class Turret : MonoBehaviour
                 {
                     m_RotationMode = false;
                     m_DisplayLineRenderer = false;
+                    m_CanAttack = true;
                 }
             }
         }
@@ -120,8 +121,8 @@ public class Turret : MonoBehaviour
 
     protected void ShootAt()
     {
-        // Nothing in this class sets m_CanAttack to true, so ShootAt never damages unless a
-        // subclass does.
+        // SetRotation sets m_CanAttack once the tower is placed and aimed, so a tower still being
+        // dragged or aimed never fires.
         if (m_Target != null && m_FireRate < m_Timer && m_CanAttack == true)
         {
             AudioSource.PlayClipAtPoint(m_AttackSound, transform.position);
