@@ -16,6 +16,8 @@ public static class Scenes
     private static readonly Dictionary<string, (GameObject Shown, Action Handler)> m_Buttons = new Dictionary<string, (GameObject, Action)>();
 
     public static readonly List<Text> Hud = new List<Text>();
+    public static readonly List<Wave> Waves = new List<Wave>();
+    public static GUIMAnager Menu;
     public static Game_Manager Manager;
     public static Button_tower TowerButton;
     public static GameObject EnemyPrefab;
@@ -95,12 +97,12 @@ public static class Scenes
     private static void BuildMenu()
     {
         GameObject buttons = new GameObject("Buttons");
-        GUIMAnager menu = New<GUIMAnager>("GUIMAnager");
-        menu.les_boutons = buttons;
-        menu.AudioS = menu.gameObject.AddComponent<AudioSource>();
-        m_Buttons["Start"] = (buttons, menu.Commencer_le_jeu);
-        m_Buttons["Credits"] = (buttons, menu.Credit);
-        m_Buttons["Quit"] = (buttons, menu.Sortir);
+        Menu = New<GUIMAnager>("GUIMAnager");
+        Menu.les_boutons = buttons;
+        Menu.AudioS = Menu.gameObject.AddComponent<AudioSource>();
+        m_Buttons["Start"] = (buttons, Menu.Commencer_le_jeu);
+        m_Buttons["Credits"] = (buttons, Menu.Credit);
+        m_Buttons["Quit"] = (buttons, Menu.Sortir);
     }
 
     private static void BuildCredits()
@@ -138,7 +140,7 @@ public static class Scenes
         EnemyPrefab.AddComponent<NavMeshAgent>();
         EnemyPrefab.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
         EnemyPrefab.SetActive(false);
-        List<Wave> waves = new List<Wave>();
+        Waves.Clear();
         for (int size = 3; size <= 5; size += 2)
         {
             Wave wave = New<Wave>("Wave").Set("m_SpawnTime", 1f).Set("m_PossiblePaths", new List<BezierCurve> { Path });
@@ -146,9 +148,9 @@ public static class Scenes
             {
                 wave.ToSpawn.Add(enemy);
             }
-            waves.Add(wave);
+            Waves.Add(wave);
         }
-        New<EnemyManager>("EnemyManager").Set("m_Waves", waves).Set("m_TimeBetweenWaves", 2f);
+        New<EnemyManager>("EnemyManager").Set("m_Waves", new List<Wave>(Waves)).Set("m_TimeBetweenWaves", 2f);
         EndLine end = New<EndLine>("EndLine", new Vector3(30, 0, 0)).Set("m_Manager", Manager);
         BoxCollider line = end.gameObject.AddComponent<BoxCollider>();
         line.isTrigger = true;
