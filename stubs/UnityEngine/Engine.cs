@@ -79,8 +79,9 @@ namespace UnityEngine
             }
             Physics.SendTriggers();
             Broadcast("Update");
-            List<(MonoBehaviour Target, string Method, float Due)> due = m_Invokes.FindAll(i => i.Due <= Time.time + 0.001f);
-            m_Invokes.RemoveAll(i => i.Due <= Time.time + 0.001f);
+            Predicate<(MonoBehaviour, string, float Due)> isDue = i => i.Due <= Time.time + 0.001f;
+            List<(MonoBehaviour Target, string Method, float Due)> due = m_Invokes.FindAll(isDue);
+            m_Invokes.RemoveAll(isDue);
             foreach ((MonoBehaviour target, string method, float _) in due)
             {
                 if (target != null)
@@ -102,7 +103,7 @@ namespace UnityEngine
         internal static List<T> Live<T>()
         {
             List<T> found = new List<T>();
-            foreach (GameObject gameObject in m_Objects.ToArray())
+            foreach (GameObject gameObject in m_Objects)
             {
                 if (gameObject.activeSelf)
                 {
