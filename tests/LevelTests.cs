@@ -116,7 +116,7 @@ public class BezierCurveTests
         BezierCurve curve = Scenes.New<BezierCurve>("Curve", new Vector3(5, 0, 0));
         Assert.Equal(Vector3.zero, curve.FindCurvePointByTime(0.5f));
         curve.AddNewPoint();
-        Assert.Equal(new Vector3(5, 0, 0), curve.FindCurvePointByTime(0.5f));
+        Assert.Equal(new List<Vector3> { new Vector3(5, 0, 0) }, curve.Points);
         curve.Points = new List<Vector3> { Vector3.zero, new Vector3(0, 0, 2), new Vector3(2, 0, 2) };
         curve.AddNewPoint();
         Assert.Equal(new List<Vector3> { new Vector3(5, 0, 0), new Vector3(5, 0, 2), new Vector3(7, 0, 2), new Vector3(9, 0, 2) }, curve.Points);

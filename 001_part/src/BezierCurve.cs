@@ -53,7 +53,8 @@ public class BezierCurve : MonoBehaviour {
             // coincide.
             _NewPoint.Set(_LastPoint.x + 2, _LastPoint.y, _LastPoint.z);
         }else {
-            _NewPoint.Set(transform.position.x, transform.position.y, transform.position.z);
+            // Points are relative, so the first one at the object's own position is the origin.
+            _NewPoint.Set(0, 0, 0);
         }
         m_Points.Add(_NewPoint);
     }
