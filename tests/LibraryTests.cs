@@ -17,7 +17,7 @@ public class BallsticTests
         Vector3 force = Ballstic.ForceToLandAtWantedTime(new Vector3(10, 0, 0), Vector3.zero, 1);
         Assert.Equal(10f, force.x, 4);
         Assert.Equal(4.905f, force.y, 4);
-        Assert.Equal(1.9333f, Ballstic.GetTravelTime(10, 90), 3);
+        Assert.Equal(2.0387f, Ballstic.GetTravelTime(10, 90), 3);
         Assert.Equal(39.41f, Ballstic.AngleNeededToHitAPoint(new Vector2(10, 0), 10), 1);
     }
 

@@ -62,10 +62,9 @@ namespace CalvaRen
 
         public static float GetTravelTime(float _InitialVelocity, float _Angle)
         {
-            //Calcul : t = (V*sin(A) + sqrt( (v*sin(A))² + 2*g))/-g
+            //Calcul : t = (V*sin(A) + sqrt( (v*sin(A))² ))/-g, back at the launch height
             _Angle *= Mathf.Deg2Rad;
-            // When (v·sinA)² < -2g the root is NaN, and so is the result.
-            return (_InitialVelocity * Mathf.Sin(_Angle) + Mathf.Sqrt(Mathf.Pow(_InitialVelocity * Mathf.Sin(_Angle), 2) + 2 * m_Gravity)) / -m_Gravity;
+            return (_InitialVelocity * Mathf.Sin(_Angle) + Mathf.Sqrt(Mathf.Pow(_InitialVelocity * Mathf.Sin(_Angle), 2))) / -m_Gravity;
         }
 
         public static float AngleNeededToHitAPoint(Vector2 _2DPosition, float _InitialVelocity)
