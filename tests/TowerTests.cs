@@ -109,7 +109,14 @@ public class TowerTests
         Assert.Equal(3f, World.Get<float>(enemy, "m_Health"));
 
         Scenes.ClickWorld(0, 10);
-        float health = 3;
+        Engine.Frame();
+        Assert.Equal(2f, World.Get<float>(enemy, "m_Health"));
+        // Out of the aimed cone, though the turret turned to follow it: no more hits.
+        enemy.transform.position = new Vector3(8, 0, -6);
+        World.Run(30);
+        Assert.Equal(2f, World.Get<float>(enemy, "m_Health"));
+        enemy.transform.position = Vector3.zero;
+        float health = 2;
         int lastHit = -100;
         for (int frame = 0; enemy != null; ++frame)
         {

@@ -70,8 +70,8 @@ public class Turret : MonoBehaviour
             if (tmp != null)
                 m_Enemies.Add(tmp.GetComponent<Enemy>());
         }
-        // The turret turns to face its target, which keeps the target inside the cone that
-        // DetectEnemy tests against forward.
+        // The turret turns to face its target, while DetectEnemy tests the cone against the aimed
+        // direction m_FixedForward.
         if (m_Target != null && m_RotationMode == false)
         {
             Vector3 targetPos = m_Target.transform.position;
@@ -144,7 +144,7 @@ public class Turret : MonoBehaviour
             targetPosition.y = myPosition.y;
             // The distance is 3D, while the angle uses the flattened position; a 90 degree m_Angle
             // allows 45 degrees on each side.
-            if (Vector3.Distance(transform.position, m_Target.transform.position) <= m_Range && Vector3.Angle(targetPosition - transform.position, transform.forward) <= m_Angle / 2)
+            if (Vector3.Distance(transform.position, m_Target.transform.position) <= m_Range && Vector3.Angle(targetPosition - transform.position, m_FixedForward) <= m_Angle / 2)
             {
                 return;
             }
@@ -156,7 +156,7 @@ public class Turret : MonoBehaviour
         {
             Vector3 enemyPosition = enemy.transform.position;
             enemyPosition.y = transform.position.y;
-            if (Vector3.Distance(transform.position, enemy.transform.position) <= m_Range && Vector3.Angle(enemyPosition - transform.position, transform.forward) <= m_Angle / 2)
+            if (Vector3.Distance(transform.position, enemy.transform.position) <= m_Range && Vector3.Angle(enemyPosition - transform.position, m_FixedForward) <= m_Angle / 2)
             {
                 m_Target = enemy;
                 Debug.Log("TARGET LOCKED !");
