@@ -48,9 +48,7 @@ public class EnemyManager : MonoBehaviour
         if (m_IsWaiting)
             m_CurrentMonsters.Clear();
 
-        // fixedDeltaTime is added once per rendered frame, so this timer tracks frames rather than
-        // real time.
-        m_Timer += Time.fixedDeltaTime;
+        m_Timer += Time.deltaTime;
     }
 
     private void NextWave()

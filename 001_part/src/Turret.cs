@@ -129,9 +129,7 @@ public class Turret : MonoBehaviour
             m_Timer = 0;
             m_Target.GetDamaged(m_Damages);
         }
-        // The timer uses fixedDeltaTime once per frame, so m_FireRate is measured in frames times
-        // the fixed step.
-        m_Timer += Time.fixedDeltaTime;
+        m_Timer += Time.deltaTime;
     }
 
     private void DetectEnemy()

@@ -74,7 +74,7 @@ public class Wave : MonoBehaviour
             {
                 m_IsDone = true;
             }
-            m_Timer += Time.fixedDeltaTime;
+            m_Timer += Time.deltaTime;
         }
     }
 }
