@@ -34,16 +34,8 @@ public class Game_Manager : MonoBehaviour
             Application.Quit();
         }
         Debug.Log(Vie);
-    }
 
-    void FixedUpdate()
-    {
-        // This check runs every physics step, so dropping to zero or fewer lives returns to the
-        // menu on the next step.
-        Check_Game_Over();
-
-        // Button input is reset per rendered frame, so reading it in FixedUpdate can miss clicks
-        // or see one twice.
+        // Button input is reset per rendered frame, so it is read here and not in FixedUpdate.
         if (Input.GetButtonDown("Fire1"))
         {
             if (Toggletamere != null && Toggletamere.isOn == false && EventSystem.current.IsPointerOverGameObject() == false)
@@ -52,6 +44,13 @@ public class Game_Manager : MonoBehaviour
             }
             
         }
+    }
+
+    void FixedUpdate()
+    {
+        // This check runs every physics step, so dropping to zero or fewer lives returns to the
+        // menu on the next step.
+        Check_Game_Over();
     }
 
 
