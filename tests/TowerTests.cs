@@ -26,11 +26,11 @@ public class TowerTests
     }
 
     [Fact]
-    public void NeedsMoreGoldThanThePriceAndTurnsTheToggleBackOnOutsideTheUi()
+    public void NeedsThePriceInGoldAndTurnsTheToggleBackOnOutsideTheUi()
     {
         Scenes.Open("Level1");
         Toggle toggle = Scenes.TowerButton.Toto;
-        Scenes.Manager.gold = 100;
+        Scenes.Manager.gold = 99;
         Scenes.Click("Tower");
         Assert.Null(Scenes.TowerButton.TowerToPlace);
         Assert.False(toggle.isOn);
@@ -38,7 +38,7 @@ public class TowerTests
         Engine.Frame();
         Assert.True(toggle.isOn);
 
-        Scenes.Manager.gold = 101;
+        Scenes.Manager.gold = 100;
         Scenes.Click("Tower");
         Assert.NotNull(Scenes.TowerButton.TowerToPlace);
     }

@@ -57,8 +57,8 @@ public class Button_tower : MonoBehaviour
     //instancie la tour
     public void Create_Tower()
     {
-        // The test is strict: with a price of 100, 100 gold is not enough and 101 is.
-        if (cout < Game_Manager.gold)
+        // With a price of 100, 100 gold is enough and 99 is not.
+        if (cout <= Game_Manager.gold)
         {
             Vector3 mouse_pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
