@@ -188,7 +188,7 @@ public class Turret : MonoBehaviour
                 }
                 m_LineRenderer.SetPosition(count - 1, transform.position);
                 //On set pour avoir le meme position pour le debut et la fin
-                transform.forward = transform.forward;
+                transform.forward = bckpFwd;
                 transform.Rotate(transform.up, -m_Angle / 2);
                 m_LineRenderer.SetPosition(count - 2, transform.position + (transform.forward * m_Range));
                 // This puts forward back to the stored aim, undoing every Rotate call made above.
