@@ -14,9 +14,6 @@ public class Drag_tower : MonoBehaviour
     void Start()
     {
         camera = Camera.main;
-
-        MeshRenderer mr = this.gameObject.GetComponent<MeshRenderer>();
-
     }
 
     // Update is called once per frame

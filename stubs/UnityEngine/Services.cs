@@ -143,10 +143,6 @@ namespace UnityEngine
             m_Positions[_Index] = _Position;
         }
     }
-
-    public class MeshRenderer : Component
-    {
-    }
 }
 
 namespace UnityEngine.UI
