@@ -54,7 +54,7 @@ public class BezierCurve : MonoBehaviour {
             _NewPoint.Set(_LastPoint.x + 2, _LastPoint.y, _LastPoint.z);
         }else {
             // Points are relative, so the first one at the object's own position is the origin.
-            _NewPoint.Set(0, 0, 0);
+            _NewPoint = Vector3.zero;
         }
         m_Points.Add(_NewPoint);
     }
@@ -106,7 +106,7 @@ public class BezierCurve : MonoBehaviour {
         Gizmos.color = Color.black;
         // Spreads curve sample indices across the control points; precision 10 with 5 points gives
         // 2.0, so point i maps to sample 2*i.
-        float _IncPrecision = (float)m_CurvePrecision / (float)m_Points.Count;
+        float _IncPrecision = (float)m_CurvePrecision / m_Points.Count;
 
         for(int i = 1; i < m_Points.Count + 1; ++i) {
             Gizmos.DrawSphere(m_Points[i - 1] + transform.position, 0.2f);

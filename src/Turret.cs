@@ -138,8 +138,7 @@ public class Turret : MonoBehaviour
         if (m_Target != null)
         {
             Vector3 targetPosition = m_Target.transform.position;
-            Vector3 myPosition = transform.position;
-            targetPosition.y = myPosition.y;
+            targetPosition.y = transform.position.y;
             // The distance is 3D, while the angle uses the flattened position; a 90 degree m_Angle
             // allows 45 degrees on each side.
             if (Vector3.Distance(transform.position, m_Target.transform.position) <= m_Range && Vector3.Angle(targetPosition - transform.position, m_FixedForward) <= m_Angle / 2)
