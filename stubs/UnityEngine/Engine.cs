@@ -231,7 +231,7 @@ namespace UnityEngine
     {
         public static float deltaTime
         {
-            get { return 0.02f; }
+            get { return fixedDeltaTime; }
         }
 
         public static float fixedDeltaTime
