@@ -44,7 +44,7 @@ public class Turret : MonoBehaviour
     /// <summary>
     /// Counts clicks in rotation mode; rotation mode ends on the second click.
     /// </summary>
-    private int m_IncDegeulasse;
+    private int m_RotationClicks;
     private LineRenderer m_LineRenderer;
     // Start is called before the first frame update
     private Vector3 m_FixedForward;
@@ -54,7 +54,7 @@ public class Turret : MonoBehaviour
         m_RotationMode = false;
         m_LineRenderer = GetComponent<LineRenderer>();
         m_Timer = 0;
-        m_IncDegeulasse = 0;
+        m_RotationClicks = 0;
         m_CanAttack = false;
         m_FixedForward = transform.forward;
     }
@@ -108,8 +108,8 @@ public class Turret : MonoBehaviour
             // direction.
             if (Input.GetMouseButtonDown(0))
             {
-                m_IncDegeulasse++;
-                if(m_IncDegeulasse == 2)
+                m_RotationClicks++;
+                if(m_RotationClicks == 2)
                 {
                     m_RotationMode = false;
                     m_DisplayLineRenderer = false;
